@@ -111,7 +111,7 @@ namespace UnityEngine {
 		}
 		// a pointer pressed and released, on the objects that a Graphic makes a raycast target
 		public static void Swipe (Vector2 from, Vector2 to) {
-			var targets = scene.Where (g => g.activeSelf && g.GetComponent<UI.Graphic> () != null).SelectMany (g => g.components);
+			var targets = scene.Where (g => g.activeSelf && g.GetComponent<UI.Graphic> () != null).SelectMany (g => g.components).ToList ();
 			var e = new PointerEventData { pressPosition = from, position = from };
 			foreach (var h in targets.OfType<IPointerDownHandler> ()) h.OnPointerDown (e);
 			e.position = to;
