@@ -70,7 +70,7 @@ public class Tests {
 		Time.deltaTime = 0.5f;
 		Assert.Equal (0.25f, tw.LinearProgress ());
 		Assert.Equal (0.2929f, tw.EaseInProgress (), 4);
-		Assert.Equal (0.9239f, tw.perOut (), 4);
+		Assert.Equal (0.9239f, tw.EaseOutProgress (), 4);
 		Assert.Equal (2.5f, tw.Lerp (1, 3, 0.75f));
 		Assert.Equal (new Vector3 (1, 5, 6), tw.Lerp (new Vector3 (0, 4, 8), new Vector3 (4, 8, 0), 0.25f));
 	}

@@ -66,7 +66,7 @@ public class Anim : MonoBehaviour {
 		tw.Init (0.3f);
 	}
 	void asoma(){
-		_f = tw.perOut ();
+		_f = tw.EaseOutProgress ();
 		Material.SetFloat (_Act, _f);
 		if (_f == Constants.One) {
 			tw.Init (0.3f); 
@@ -81,7 +81,7 @@ public class Anim : MonoBehaviour {
         }
 	} 
 	void agacha(){
-		_f = tw.perOut ();
+		_f = tw.EaseOutProgress ();
 		Material.SetFloat (_Act, tw.Lerp (Constants.One, Constants.Zero, _f));
 		if (_f == Constants.One) {
 			act = Constants.Zero;
@@ -110,7 +110,7 @@ public class Tween {
         _f=Mathf.Clamp01(lap / time);
 		return Constants.One-Mathf.Cos(_f*Mathf.PI*Constants.Half);
 	}
-	public float perOut(){
+	public float EaseOutProgress(){
 		lap += Time.deltaTime;    
         _f=Mathf.Clamp01(lap / time);
 		return Mathf.Sin(_f*Mathf.PI*Constants.Half);
