@@ -16,7 +16,7 @@ public class Anim : MonoBehaviour {
 
 	Vector4 v4;
 	int act, st;
-	float _f;
+	float progress;
 
 	void Start () {
 		tw = new Tween ();
@@ -66,24 +66,24 @@ public class Anim : MonoBehaviour {
 		tw.Init (0.3f);
 	}
 	void asoma(){
-		_f = tw.EaseOutProgress ();
-		Material.SetFloat (_Act, _f);
-		if (_f == Constants.One) {
+		progress = tw.EaseOutProgress ();
+		Material.SetFloat (_Act, progress);
+		if (progress == Constants.One) {
 			tw.Init (0.3f); 
 			st = Constants.One;
 		}
 	}
 	void esta(){
-		_f = tw.LinearProgress ();
-		if (_f == Constants.One) {
+		progress = tw.LinearProgress ();
+		if (progress == Constants.One) {
 			tw.Init (0.3f); 
             st = Constants.Two;
         }
 	} 
 	void agacha(){
-		_f = tw.EaseOutProgress ();
-		Material.SetFloat (_Act, tw.Lerp (Constants.One, Constants.Zero, _f));
-		if (_f == Constants.One) {
+		progress = tw.EaseOutProgress ();
+		Material.SetFloat (_Act, tw.Lerp (Constants.One, Constants.Zero, progress));
+		if (progress == Constants.One) {
 			act = Constants.Zero;
 			st = Constants.Zero;
 			cambia ();
@@ -94,7 +94,7 @@ public class Anim : MonoBehaviour {
 public class Tween {
     float time;
     float lap;
-	float _f;
+	float progress;
     public Tween() {
     }
     public void Init (float t) {
@@ -107,13 +107,13 @@ public class Tween {
     }
 	public float EaseInProgress(){
 		lap += Time.deltaTime;    
-        _f=Mathf.Clamp01(lap / time);
-		return Constants.One-Mathf.Cos(_f*Mathf.PI*Constants.Half);
+        progress=Mathf.Clamp01(lap / time);
+		return Constants.One-Mathf.Cos(progress*Mathf.PI*Constants.Half);
 	}
 	public float EaseOutProgress(){
 		lap += Time.deltaTime;    
-        _f=Mathf.Clamp01(lap / time);
-		return Mathf.Sin(_f*Mathf.PI*Constants.Half);
+        progress=Mathf.Clamp01(lap / time);
+		return Mathf.Sin(progress*Mathf.PI*Constants.Half);
 	}
 	
 	public float Lerp(float v0,float v1, float t){
