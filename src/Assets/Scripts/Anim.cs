@@ -140,11 +140,11 @@ public class Vec3{
 	public void setAngle(float angleWave){
 		this.angleWave=angleWave;
 	}
-    #region xx
+    #region X
 	public float getX(){
 		return procX ();
 	}
-	float xx(){
+	float waveX(){
 		float r=(x>0)? x*Mathf.Sin (angleWave+x+y) : x*Mathf.Cos (angleWave+x+y);
 		if (x > 0) {
 			x -= 0.001f;
@@ -156,7 +156,7 @@ public class Vec3{
 		}
 		return r*Random.Range(-2f,2f);
 	}
-	void sX(float obj){
+	void pushX(float obj){
 		x += obj/100f;
 		if (x > w) {
 			x = w;
@@ -164,7 +164,7 @@ public class Vec3{
 	}
 	float procX(){ float c=Random.Range(-100f,100f);
 		if (c == 0) {
-			return xx();
+			return waveX();
 		} 		
 		if (antX == 0f) {
 			x=c/300f;
@@ -175,24 +175,24 @@ public class Vec3{
 				c= (c<0)?c*-1:c;
 				d=c-antX;
 				d= (d>0)?d*-1:d; 
-				sX(d);
+				pushX(d);
 				antX=c;
 			}else if(antX > 0){
 				c= (c<0)?c*-1:c;
 				d=c-antX;
 				d= (d<0)?d*-1:d;
-				sX(d);
+				pushX(d);
 				antX=c;
 			}	
 		}
-		return xx();
+		return waveX();
 	}
     #endregion
-    #region YY
+    #region Y
 	public float getY(){
 		return procY ();
 	}
-	float yy(){
+	float waveY(){
 		float r= (y>0)?y*Mathf.Cos (angleWave+y+x): y*Mathf.Sin (angleWave+y+x);
 		if (y > 0) {
 			y -= 0.001f;
@@ -204,7 +204,7 @@ public class Vec3{
 		}
 		return r*Random.Range(-1f,1f);
 	}
-	void sY(float obj){
+	void pushY(float obj){
 		y += obj/200f;
 		if (y > h) {
 			y = h;
@@ -212,7 +212,7 @@ public class Vec3{
 	}	
 	float procY(){ float c=Random.Range(-0.1f,100f);
 		if (c == 0) {
-			return yy();
+			return waveY();
 		} 		
 		if (antY == 0f) {
 			y=c/200f;
@@ -223,17 +223,17 @@ public class Vec3{
 				c= (c<0)?c*-1:c;
 				d=c-antY;
 				d= (d>0)?d*-1:d; 
-				sY(d);
+				pushY(d);
 				antY=c;
 			}else if(antY > 0){
 				c= (c<0)?c*-1:c;
 				d=c-antY;
 				d= (d<0)?d*-1:d;
-				sY(d);
+				pushY(d);
 				antY=c;
 			}	
 		}
-		return yy();
+		return waveY();
 	}
     #endregion
 }
